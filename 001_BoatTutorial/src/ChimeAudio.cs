@@ -1,0 +1,1 @@
+using System.Collections;using System.Collections.Generic;using UnityEngine;public class ChimeAudio : MonoBehaviour{private AudioSource audio;void Start(){audio = GetComponent<AudioSource>();}void OnTriggerEnter(Collider obj){if(obj.gameObject.tag == "Audio"){if(!audio.isPlaying){audio.Play();}}}}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ChimeMovement : MonoBehaviour {
+
+	void Start () {
+   
+	}
+
+	void Update () {
+
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Hides the cursor at start and shows it again on mouse movement, until it has been still for 3.5
+/// seconds.
+/// </summary>
+public class MouseHide : MonoBehaviour
+{
+    private Vector3 storedMousePosition;
+
+    private float hideMouseTimer;
+    private float hideMouseTime = 3.5f;
+
+    void Start()
+    {
+        Cursor.visible = false;
+        storedMousePosition = Input.mousePosition;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.mousePosition != storedMousePosition && Cursor.visible == false)
+        {
+            Cursor.visible = true;
+            hideMouseTimer = hideMouseTime;
+        }
+
+        if (hideMouseTimer <= 0 && Cursor.visible == true)
+        {
+            // Recording the position when hiding lets the next movement show the cursor again;
+            // without it the cursor would reappear on the next frame.
+            storedMousePosition = Input.mousePosition;
+            Cursor.visible = false;
+        }
+        else if (Cursor.visible == true)
+        {
+            hideMouseTimer -= Time.deltaTime;
+        }
+    }
+}

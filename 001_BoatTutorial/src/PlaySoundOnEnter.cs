@@ -1,0 +1,1 @@
+using System.Collections;using System.Collections.Generic;using UnityEngine;public class PlaySoundOnEnter : MonoBehaviour{void OnTriggerEnter(Collider obj){GetComponent<AudioSource>().Play();Invoke("Destroy", 1);}void Destroy(){gameObject.SetActive(false);}}

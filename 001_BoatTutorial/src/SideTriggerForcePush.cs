@@ -1,0 +1,1 @@
+using System.Collections;using System.Collections.Generic;using UnityEngine;public class SideTriggerForcePush : MonoBehaviour{public bool leftTrigger, rightTrigger;void OnTriggerEnter(Collider other){if(other.gameObject.tag == "OceanFloor"){if(leftTrigger){}else if(rightTrigger){}}}}
