@@ -4,6 +4,7 @@ using UnityEngine;
 [Serializable]
 public partial class FollowMouse : MonoBehaviour
 {
+	public int depth;
 	public FollowMouse()
 	{
 	}
