@@ -99,8 +99,8 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1));
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
+        public void CancelInvoke(string methodName) => Engine.invokes.ForEach(i => i.done |= i.owner == this && i.method == methodName);
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => !i.done && i.owner == this && i.method == methodName);
 
         public void StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
         public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);

@@ -28,7 +28,7 @@ namespace UnityEngine
 
         internal class Invocation
         {
-            public MonoBehaviour owner; public string method; public float due, repeat;
+            public MonoBehaviour owner; public string method; public float due, repeat; public bool done;
             public Invocation(MonoBehaviour owner, string method, float due, float repeat) { this.owner = owner; this.method = method; this.due = due; this.repeat = repeat; }
         }
 
@@ -142,15 +142,16 @@ namespace UnityEngine
 
         static void RunInvokes()
         {
-            foreach (var i in invokes.OrderBy(i => i.due).ToList())
+            foreach (var i in invokes.Where(i => i.due <= Time.time + 1e-4f).OrderBy(i => i.due).ToList())
             {
-                while (invokes.Contains(i) && i.due <= Time.time + 1e-4f)
+                while (!i.done && i.due <= Time.time + 1e-4f)
                 {
-                    if (i.repeat > 0) i.due += i.repeat; else invokes.Remove(i);
-                    if (i.owner.destroyed) invokes.Remove(i);
+                    if (i.repeat > 0) i.due += i.repeat; else i.done = true;
+                    if (i.owner.destroyed) i.done = true;
                     else if (i.owner.enabled && i.owner.gameObject.activeInHierarchy) Call(i.owner, i.method);
                 }
             }
+            invokes.RemoveAll(i => i.done);
         }
 
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator body)
