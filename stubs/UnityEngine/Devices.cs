@@ -135,7 +135,11 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-        public string state => table.Where(e => GetBool(e.parameter)).Select(e => e.state).FirstOrDefault() ?? defaultState;
+        string current;
+        /// <summary>The state as of the animator's last update, which follows the scripts' Update each frame.</summary>
+        public string state => current ?? Next();
+        internal void Tick() => current = Next();
+        string Next() => table.Where(e => GetBool(e.parameter)).Select(e => e.state).FirstOrDefault() ?? defaultState;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { name = state };
 
         public void SetLookAtWeight(float weight) => lookAtWeight = weight;

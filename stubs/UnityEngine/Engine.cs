@@ -88,6 +88,7 @@ namespace UnityEngine
             RunInvokes();
             foreach (var r in routines.Where(r => r.frame < frameCount && Time.time >= r.wakeAt - 1e-4f).ToList())
                 if (routines.Contains(r)) Advance(r);
+            foreach (var a in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Animator>()).ToList()) a.Tick();
             Broadcast("OnAnimatorIK", b => b.GetComponent<Animator>() != null);
             GUILayout.labels.Clear();
             Broadcast("OnGUI");
