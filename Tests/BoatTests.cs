@@ -106,6 +106,7 @@ public class BoatTests
         Assert.Equal(At(5, 0, 5).z, rig.position.z, 3);
         Assert.Equal(Boat.transform.position, Find("Boat Follower").transform.position);
         Assert.Equal(Boat.transform.position.z, Find("Ocean").transform.position.z, 3);
+        Assert.Equal(Boat.transform.position + Quaternion.Euler(30, 0, 0) * new Vector3(0, 0, -10), Find("Chase View").transform.position);
         Assert.Equal(DepthTextureMode.Depth, camera.GetComponent<Camera>().depthTextureMode);
         Assert.NotEqual(0, Find("Clouds").transform.eulerAngles.y);
 

@@ -207,7 +207,6 @@ namespace UnityEngine
         }
         static byte Byte(float v) => (byte)Math.Round(Mathf.Clamp01(v) * 255);
         public static implicit operator Color32(Color c) => new Color32(Byte(c.r), Byte(c.g), Byte(c.b), Byte(c.a));
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
     }
 
     public struct Color32
