@@ -172,7 +172,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Material sharedMaterial = new Material();
+        Material shared = new Material();
         bool ownMaterial;
         public string sortingLayerName = "Default";
         /// <summary>This renderer's own copy of its material, made on first access.</summary>
@@ -180,8 +180,8 @@ namespace UnityEngine
         {
             get
             {
-                if (!ownMaterial) { sharedMaterial = new Material(sharedMaterial); ownMaterial = true; }
-                return sharedMaterial;
+                if (!ownMaterial) { shared = new Material(shared); ownMaterial = true; }
+                return shared;
             }
         }
     }

@@ -72,6 +72,7 @@ namespace UnityEngine
             foreach (var go in objects.ToList()) Awake(go);
             foreach (var b in Behaviours().Where(b => b.enabled && !b.started).ToList())
             {
+                if (!b.gameObject.activeInHierarchy) continue;
                 b.started = true;
                 Call(b, "Start");
             }
