@@ -330,8 +330,9 @@ public static class Scenes
         Buttons["credits"] = level.MenuLoadCall;
 
         // Sounds and scenery along the way.
-        Make("Boat Sound", Vector3.zero, typeof(BoatSounds)).GetComponent<BoatSounds>().boat = boat;
-        Sound(GameObject.Find("Boat Sound"), "boat hull", 3600);
+        var boatSound = Make("Boat Sound", Vector3.zero, typeof(BoatSounds));
+        boatSound.GetComponent<BoatSounds>().boat = boat;
+        Sound(boatSound, "boat hull", 3600);
         var hum = Make("Scoot Hum", Vector3.zero, typeof(ScootHum));
         Sound(hum, "scooter hum", 3600);
         hum.GetComponent<ScootHum>().boat = movement;

@@ -23,7 +23,8 @@ static class World
     public static Rigidbody Boat => Get<Rigidbody>("Boat");
     public static Animator Girl => Get<Animator>("Girly");
     public static Vector3 At(float x, float y, float z) => Scenes.BoatStart + new Vector3(x, y, z);
-    public static Vector3 Net => Find("Net Hitbox") != null ? Find("Net Hitbox").transform.position : Find("Girly").transform.position + new Vector3(0, 1, 0);
+    // Where the net hitbox sits, one unit above the girl, whether it is out or not.
+    public static Vector3 Net => Find("Girly").transform.position + new Vector3(0, 1, 0);
 
     public static void Hold(string name, float value = 1) => Input.Set(name, value);
     public static void Release(string name) => Input.Set(name, 0);

@@ -40,7 +40,7 @@ namespace UnityEngine
         /// <summary>Clears the world, time, input and the engine's settings, for a new run.</summary>
         public static void Reset()
         {
-            foreach (var o in objects.ToList()) Remove(o);
+            foreach (var o in objects.Where(o => o.transform.parent == null).ToList()) Remove(o);
             invokes.Clear(); routines.Clear(); destroyQueue.Clear(); sounds.Clear(); GUILayout.labels.Clear();
             Physics.contacts.Clear();
             Time.time = fixedTime = 0;
@@ -126,7 +126,7 @@ namespace UnityEngine
         }
 
         // A message method is found by name on the most derived class, public or private.
-        internal static bool Call(object target, string name, params object[] args)
+        internal static void Call(object target, string name, params object[] args)
         {
             var type = target.GetType();
             if (!methods.TryGetValue((type, name), out var m))
@@ -136,10 +136,9 @@ namespace UnityEngine
                         .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= args.Length);
                 methods[(type, name)] = m;
             }
-            if (m == null) return false;
+            if (m == null) return;
             try { m.Invoke(target, args.Take(m.GetParameters().Length).ToArray()); }
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-            return true;
         }
 
         static void RunInvokes()
