@@ -10,6 +10,8 @@ public class ButterflyTests
     public void NetCatchesAButterflyOnceAndCountsIt()
     {
         Play("Main2");
+        // Away from the spawner, so no other butterfly comes into the net.
+        Drive(At(0, 0, -20), Vector3.zero);
         FreeBoat();
         var fly = Find("Butterfly");
         fly.transform.position = Net;
