@@ -29,13 +29,13 @@ public static class Scenes
     static void Build(string scene)
     {
         Buttons.Clear();
+        if (scene == "Disclaimer" || scene == "Controls" || scene == "Main2" || scene == "Credits") Make("Mouse", Vector3.zero, typeof(MouseHide));
         switch (scene)
         {
             case "Disclaimer":
                 Make("LevelManager", Vector3.zero, typeof(LevelManager)).GetComponent<LevelManager>().disclaimerIsCurrentScene = true;
                 Make("White Screen", Vector3.zero, typeof(Image), typeof(WhiteScreenFade));
                 OceanSounds();
-                Make("Mouse", Vector3.zero, typeof(MouseHide));
                 break;
             case "Controls":
                 Make("LevelManager", Vector3.zero, typeof(LevelManager)).GetComponent<LevelManager>().controlsIsFinalScene = true;
@@ -46,6 +46,17 @@ public static class Scenes
                 break;
             case "Credits":
                 Credits();
+                break;
+            case "Trailer":
+                for (int i = 0; i < 3; i++)
+                {
+                    var fly = Make("Trailer Butterfly " + (i + 1), new Vector3(0, 2 + i, 4 * i), typeof(TrailerButterfly));
+                    fly.GetComponent<TrailerButterfly>().xRadius = 6;
+                    Child(fly, "Body", Vector3.zero, typeof(Animator));
+                }
+                break;
+            case "Prototype":
+                Prototype();
                 break;
             case "FollowMouse":
                 Make("Main Camera", new Vector3(0, 1, -10), typeof(Camera)).tag = "MainCamera";
@@ -206,12 +217,15 @@ public static class Scenes
         var clouds = At("Clouds", 0, 80, 0, typeof(CloudMovement));
         clouds.GetComponent<CloudMovement>().cloudSpeed = 1;
 
-        // Butterflies: a spawner beside the boat and one farther off.
+        // Butterflies: a spawner beside the boat, one farther off and a ring of them out in open
+        // water, with more than 100 to catch.
         var prefab = Engine.Prefab(Make("Butterfly", Vector3.zero, typeof(ButterflyAI), typeof(ButterflyBeingCaught)));
         Butterfly(prefab, "Butterfly");
         var logic = At("Butterfly Spawner Logic", 0, 0, 0, typeof(ButterflySpawnerLogic)).GetComponent<ButterflySpawnerLogic>();
-        logic.totalButterfliesRemaining = 20;
-        logic.butterflySpawnerArray = new[] { At("Butterfly Spawner 1", 5, 1, 12), At("Butterfly Spawner 2", -60, 1, 120) };
+        logic.totalButterfliesRemaining = 300;
+        logic.butterflySpawnerArray = new[] { At("Butterfly Spawner 1", 5, 1, 12), At("Butterfly Spawner 2", -60, 1, 120) }
+            .Concat(Enumerable.Range(0, 19).Select(i => At("Butterfly Spawner " + (i + 3),
+                160 * (float)Math.Sin(i * 2 * Math.PI / 19), 1, 100 + 160 * (float)Math.Cos(i * 2 * Math.PI / 19)))).ToArray();
         foreach (var spawner in logic.butterflySpawnerArray)
         {
             var s = spawner.AddComponent<ButterFlySpawner>();
@@ -269,7 +283,7 @@ public static class Scenes
         Box(At("Ruin Island Waters", 80, 0, 100), 80, 20, 80, true, "RuinIsland");
         var deadTree = At("Dead Tree Island", -90, 0, 180);
         Box(deadTree, 20, 10, 20, false, "Island");
-        Box(At("Dead Tree Island Waters", -90, 0, 180), 120, 20, 120, true, "DeadTreeIsland");
+        Box(At("Dead Tree Island Waters", -90, 0, 180), 240, 20, 240, true, "DeadTreeIsland");
         Box(At("Rock", 0, 0, 110), 10, 10, 4, false, "Island");
         Box(At("Shallows", -10, -0.8f, -30), 10, 1, 10, false, "OceanFloor");
         Box(At("Map Exit", 0, 0, 100), 400, 30, 400, true, "ExitTrigger");
@@ -362,6 +376,21 @@ public static class Scenes
         caught.wing1 = Child(body, "Wing 1", Vector3.zero, typeof(Renderer));
         caught.wing2 = Child(body, "Wing 2", Vector3.zero, typeof(Renderer));
         return fly;
+    }
+
+    // The prototype: arrow keys move the boat, the catch buttons raise the girl's nets.
+    static void Prototype()
+    {
+        var boat = Make("Boat", Vector3.zero, typeof(Rigidbody), typeof(PlayerControl));
+        var girl = Child(boat, "Girly", new Vector3(0, 0.5f, 0), typeof(Animator));
+        girl.GetComponent<Animator>().table = new[]
+        {
+            ("holdingBothTriggers", "Net Above Head"), ("holdingLeftTrigger", "Net Left"), ("holdingRightTrigger", "Net Right"), ("isBalancing", "Balancing"),
+        };
+        var control = girl.AddComponent<PlayerController>();
+        control.leftNet = Child(girl, "Left Net", new Vector3(-1, 1, 0));
+        control.rightNet = Child(girl, "Right Net", new Vector3(1, 1, 0));
+        control.aboveNet = Child(girl, "Above Net", new Vector3(0, 2, 0));
     }
 
     static void Credits()

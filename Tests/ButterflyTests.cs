@@ -70,9 +70,9 @@ public class ButterflyTests
         Play("Main2");
         var near = Get<ButterFlySpawner>("Butterfly Spawner 1");
         var far = Get<ButterFlySpawner>("Butterfly Spawner 2");
-        Assert.InRange(near.maxSpawn, 5, 14);
-        Assert.InRange(far.maxSpawn, 5, 14);
-        Assert.True(near.maxSpawn + far.maxSpawn <= 20);
+        var all = Enumerable.Range(1, 21).Select(i => Get<ButterFlySpawner>("Butterfly Spawner " + i)).ToList();
+        Assert.All(all, s => Assert.InRange(s.maxSpawn, 5, 14));
+        Assert.True(all.Sum(s => s.maxSpawn) > 100);
         Assert.Null(Find("Butterfly Spawner Logic"));
         Assert.Equal(near.maxSpawn, near.butterflyArray.Count(b => b.activeSelf && Vector3.Distance(b.transform.position, near.transform.position) < 20));
         Assert.All(far.butterflyArray, b => Assert.False(b.activeSelf || b.GetComponent<ButterflyAI>().IsInvoking("DoAction")));
@@ -152,7 +152,8 @@ public class ButterflyTests
         Assert.Equal(treeAt, tree.position);
         Assert.True(RunUntil(15, () => fly.spawnLocation == waypoint));
         Engine.Run(3);
-        Assert.Equal(fly.speedNormal, fly.moveSpeed);
+        // Wandering now: at its normal speed, or paused.
+        Assert.True(fly.moveSpeed <= fly.speedNormal);
         Assert.True(Vector3.Distance(fly.transform.position, waypoint) < 3);
     }
 
@@ -216,12 +217,11 @@ public class ButterflyTests
     [Fact]
     public void TrailerButterflyFliesToAndFroWithinItsBand()
     {
-        Engine.Reset();
-        var fly = Fly(typeof(TrailerButterfly), Vector3.zero, "Untagged");
-        fly.GetComponent<TrailerButterfly>().xRadius = 5;
+        Play("Trailer");
+        var fly = Find("Trailer Butterfly 1");
         var xs = Watch(20, () => fly.transform.position.x).ToList();
-        Assert.True(xs.Max() >= 5 && xs.Max() < 7);
-        Assert.True(xs.Min() <= -5 && xs.Min() > -7);
-        Assert.True(Mathf.Abs(fly.transform.position.y) < 5.5f && Mathf.Abs(fly.transform.position.z) < 5.5f);
+        Assert.True(xs.Max() >= 6 && xs.Max() < 8);
+        Assert.True(xs.Min() <= -6 && xs.Min() > -8);
+        Assert.True(Mathf.Abs(fly.transform.position.y - 2) < 5.5f && Mathf.Abs(fly.transform.position.z) < 5.5f);
     }
 }

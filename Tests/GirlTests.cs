@@ -101,17 +101,10 @@ public class GirlTests
     [Fact]
     public void PrototypeControlsMoveTheObjectAndRaiseTheNets()
     {
-        Engine.Reset();
-        var boat = Make("Boat", Vector3.zero, typeof(Rigidbody)).GetComponent<Rigidbody>();
-        var mover = Make("Mover", Vector3.zero, typeof(PlayerControl)).transform;
-        var girl = Make("Girl", Vector3.zero, typeof(Animator), typeof(PlayerController));
-        var animator = girl.GetComponent<Animator>();
-        animator.table = new[] { ("holdingBothTriggers", "Net Above Head") };
-        var control = girl.GetComponent<PlayerController>();
-        control.leftNet = Make("Left Net", Vector3.zero);
-        control.rightNet = Make("Right Net", Vector3.zero);
-        control.aboveNet = Make("Above Net", Vector3.zero);
-        Engine.Frame();
+        Play("Prototype");
+        var mover = Boat.transform;
+        var animator = Girl;
+        var control = Get<PlayerController>("Girly");
         Hold("RightArrow");
         Engine.Run(0.5f);
         Release("RightArrow");
@@ -135,7 +128,7 @@ public class GirlTests
         Engine.Run(0.1f);
         Assert.False(control.leftNet.activeSelf || control.rightNet.activeSelf || control.aboveNet.activeSelf);
 
-        boat.velocity = new Vector3(2, 0, 2.5f);
+        Boat.velocity = new Vector3(2, 0, 2.5f);
         Engine.Frame();
         Assert.True(animator.GetBool("isBalancing"));
         control.CrashAnimationEnter();

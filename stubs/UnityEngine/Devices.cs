@@ -92,8 +92,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
+        public float pitch = 1;
         public bool ignoreListenerVolume;
+        float level = 1;
+        /// <summary>Kept within 0 to 1, as the engine keeps it.</summary>
+        public float volume { get => level; set => level = Mathf.Clamp01(value); }
         float startedAt = float.NegativeInfinity;
 
         public bool isPlaying => clip != null && Time.time - startedAt < clip.length;
