@@ -26,9 +26,9 @@ public static class Program
                 else Console.WriteLine("no such button here: " + string.Join(", ", Scenes.Buttons.Keys));
                 Engine.Frame();
             }
-            else if (Number(words[0], out float seconds) && words.Skip(1).Select(w => w.Split('=')).All(p => p.Length == 2 && Number(p[1], out _)))
+            else if (Number(words[0], out float seconds) && words.Skip(1).Select(w => w.Split('=')).ToList() is var held
+                && held.All(p => p.Length == 2 && Number(p[1], out _)))
             {
-                var held = words.Skip(1).Select(w => w.Split('=')).ToList();
                 foreach (var p in held) Hold(p[0], float.Parse(p[1], CultureInfo.InvariantCulture));
                 Engine.Run(seconds);
                 // The pointer stays where the line put it; the rest is let go.
