@@ -148,7 +148,8 @@ public static class Scenes
         floating.force = -2;
         var staying = boat.AddComponent<StayingInTheWater>();
         staying.pushForce = 30;
-        staying.turnSpeed = 2;
+        // PushBackToMap turns about 1 - e^(-turnSpeed / 2) of the way to MapBounds: 98% here.
+        staying.turnSpeed = 8;
         staying.centerOfBoat = Child(boat, "Center Of Boat", Vector3.zero);
         var islandSounds = boat.AddComponent<OceanSoundsBoatManager>();
         var kickup = Child(boat, "Kickup", new Vector3(0, 0, -2.5f), typeof(ParticleSystem), typeof(ParticleMotorKickup));

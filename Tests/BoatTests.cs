@@ -67,14 +67,18 @@ public class BoatTests
         Assert.True(RunUntil(5, () => !Girl.GetBool("isCrashingHard")));
 
         var movement = Get<B_BoatMovement>("Boat");
-        Drive(At(0, 0, 320), Vector3.zero);
-        Engine.Run(2);
-        Assert.False(movement.shouldControlsWork);
+        Boat.transform.rotation = Quaternion.Euler(0, 20, 0);
+        Drive(At(190, 0, 250), Boat.transform.forward * 10);
+        Hold("Vertical");
+        Assert.True(RunUntil(5, () => !movement.shouldControlsWork), "the boat leaves the map");
         Assert.True(movement.shouldAccelWork);
-        Assert.InRange(Boat.transform.eulerAngles.y, 20, 340);
-        Drive(At(0, 0, 0), Vector3.zero);
-        Engine.Run(0.1f);
-        Assert.True(movement.shouldControlsWork);
+        Assert.True(RunUntil(60, () => movement.shouldControlsWork), "the boat turns back into the map by itself");
+        Release("Vertical");
+        float heading = Boat.transform.eulerAngles.y;
+        Hold("Horizontal");
+        Engine.Run(1);
+        Release("Horizontal");
+        Assert.InRange((Boat.transform.eulerAngles.y - heading + 360) % 360, 10, 180);
 
         Drive(At(30, -20, 30), Vector3.zero);
         Engine.Run(0.1f);
