@@ -65,7 +65,7 @@ public static class Scenes
         }
     }
 
-    static GameObject Make(string name, Vector3 position, params Type[] types)
+    public static GameObject Make(string name, Vector3 position, params Type[] types)
     {
         var go = new GameObject(name, types);
         go.transform.position = position;

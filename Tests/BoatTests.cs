@@ -126,7 +126,7 @@ public class BoatTests
         Assert.True(rig.eulerAngles.y < 5 || rig.eulerAngles.y > 355);
 
         var center = Find("Camera Center Pivot").transform.position;
-        var wall = Make("Wall", (center + Find("Camera Secondary Pivot").transform.position) / 2);
+        var wall = Scenes.Make("Wall", (center + Find("Camera Secondary Pivot").transform.position) / 2);
         wall.AddComponent<BoxCollider>().size = new Vector3(6, 10, 0.5f);
         wall.tag = "Island";
         Engine.Frame();

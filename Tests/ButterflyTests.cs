@@ -91,12 +91,12 @@ public class ButterflyTests
     public void SmallTotalsGiveTheRemainderToOneSpawnerAndNoneToTheRest()
     {
         Engine.Reset();
-        Make("Boat", Vector3.zero, typeof(Rigidbody));
-        Make("Girly", Vector3.zero);
+        Scenes.Make("Boat", Vector3.zero, typeof(Rigidbody));
+        Scenes.Make("Girly", Vector3.zero);
         var prefab = Engine.Prefab(Fly(typeof(ButterflyAI), Vector3.zero, "Butterfly"));
-        var logic = Make("Logic", Vector3.zero, typeof(ButterflySpawnerLogic)).GetComponent<ButterflySpawnerLogic>();
+        var logic = Scenes.Make("Logic", Vector3.zero, typeof(ButterflySpawnerLogic)).GetComponent<ButterflySpawnerLogic>();
         logic.totalButterfliesRemaining = 7;
-        logic.butterflySpawnerArray = Enumerable.Range(0, 3).Select(i => Make("Spawner " + i, Vector3.zero, typeof(ButterFlySpawner), typeof(ButterflySpawnerDisable))).ToArray();
+        logic.butterflySpawnerArray = Enumerable.Range(0, 3).Select(i => Scenes.Make("Spawner " + i, Vector3.zero, typeof(ButterFlySpawner), typeof(ButterflySpawnerDisable))).ToArray();
         foreach (var s in logic.butterflySpawnerArray.Select(s => s.GetComponent<ButterFlySpawner>()))
         {
             s.butterflyToSpawn = prefab;
@@ -115,8 +115,8 @@ public class ButterflyTests
     public void ButterfliesWanderNearHomeAndTimidOnesFleeTheGirl()
     {
         Engine.Reset();
-        Make("Boat", Vector3.zero, typeof(Rigidbody));
-        var girl = Make("Girly", new Vector3(100, 0, 0));
+        Scenes.Make("Boat", Vector3.zero, typeof(Rigidbody));
+        var girl = Scenes.Make("Girly", new Vector3(100, 0, 0));
         var calm = Fly(typeof(ButterflyAI), Vector3.zero, "Butterfly");
         var timid = Fly(typeof(ButterflyAI), new Vector3(50, 0, 0), "Untagged").GetComponent<ButterflyAI>();
         var reach = Watch(30, () => calm.transform.position.magnitude);

@@ -68,17 +68,10 @@ static class World
         return done();
     }
 
-    public static GameObject Make(string name, Vector3 at, params Type[] types)
-    {
-        var go = new GameObject(name, types);
-        go.transform.position = at;
-        return go;
-    }
-
     /// <summary>A butterfly of the given script with the flapping body it looks for.</summary>
     public static GameObject Fly(Type script, Vector3 at, string tag)
     {
-        var fly = Make("Fly", at, script);
+        var fly = Scenes.Make("Fly", at, script);
         fly.tag = tag;
         new GameObject("Body", typeof(Animator)).transform.SetParent(fly.transform);
         return fly;
