@@ -217,6 +217,8 @@ public class ButterflyTests
     [Fact]
     public void TrailerButterflyFliesToAndFroWithinItsBand()
     {
+        // With this roll the first butterfly steps back onto its x bound exactly.
+        Random.InitState(104);
         Play("Trailer");
         var fly = Find("Trailer Butterfly 1");
         var xs = Watch(20, () => fly.transform.position.x).ToList();

@@ -132,7 +132,7 @@ public class TrailerButterfly : MonoBehaviour
 		}
 			
 		// X-Axis
-		if (transform.position.x >= spawnLocation.x + xRadius || transform.position.x <= spawnLocation.x - xRadius)
+		if (transform.position.x >= spawnLocation.x + xRadius && !headingBack || transform.position.x <= spawnLocation.x - xRadius && headingBack)
 		{
 			if (!headingBack)
 			{
