@@ -145,7 +145,7 @@ public static class Scenes
         hull.normals = hull.vertices.Select(v => new Vector3(0, Mathf.Sign(v.y), 0)).ToArray();
         boat.AddComponent<MeshFilter>().mesh = hull;
         var floating = boat.AddComponent<BoatFloat>();
-        floating.force = -2;
+        floating.force = 2;
         var staying = boat.AddComponent<StayingInTheWater>();
         staying.pushForce = 30;
         // PushBackToMap turns about 1 - e^(-turnSpeed / 2) of the way to MapBounds: 98% here.

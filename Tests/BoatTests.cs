@@ -15,8 +15,10 @@ public class BoatTests
         Engine.Run(4.5f);
         Assert.Equal(Vector3.zero, Boat.velocity);
         Assert.True(Girl.GetBool("isPaused"));
-        Engine.Run(3.5f);
-        Assert.False(Girl.GetBool("isPaused"));
+        Assert.True(RunUntil(1, () => !Girl.GetBool("isPaused")));
+        Engine.Run(0.3f);
+        Assert.True(Boat.velocity.magnitude < 1);
+        Engine.Run(3);
         Assert.True(Get<ParticleMotorKickup>("Kickup").fadeInPlayKickup);
         Assert.InRange(Boat.velocity.z, 10, 14);
         Assert.Equal(Boat.velocity.magnitude / 200 + 0.1f, Boat.GetComponent<AudioSource>().volume, 1);

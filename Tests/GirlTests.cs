@@ -33,6 +33,12 @@ public class GirlTests
         Engine.Run(2);
         Assert.InRange(Find("Look Target").transform.localPosition.x, 0.5f, 1);
         Assert.InRange(Find("Look Target").transform.localPosition.y, 5, 5.25f);
+
+        Release("Horizontal");
+        catching.sister.SetActive(true);
+        Assert.True(RunUntil(30, () => catching.faceMaterial.GetTexture("_MainTex").name == "crash"));
+        Engine.Run(0.1f);
+        Assert.Equal("crash", catching.faceMaterial.GetTexture("_MainTex").name);
     }
 
     [Fact]

@@ -21,7 +21,9 @@ public class MenuTests
         Engine.Run(1);
         Assert.InRange(white.color.a, 0.5f, 0.9f);
         Hold("Start");
-        Engine.Run(2);
+        Engine.Run(0.3f);
+        Assert.Equal("Controls", Scene);
+        Engine.Run(1);
         Assert.Equal("Main2", Scene);
     }
 

@@ -68,6 +68,7 @@ public class SceneryTests
         Drive(At(3, 0, 20), Vector3.zero);
         Engine.Run(0.1f);
         Assert.True(fish.isPlaying);
+        Assert.True(fish.particleCount > 0);
         Assert.False(fish.enableEmission);
     }
 

@@ -101,7 +101,7 @@ public class B_BoatMovement : MonoBehaviour {
     /// seconds.
     /// </summary>
     void Increases() {
-        if (Input.GetAxis("Vertical") > 0.05f)
+        if (verticalAxisInput > 0.05f)
         {
             forwardSpeed += speedIncrease;
             torque += 5;

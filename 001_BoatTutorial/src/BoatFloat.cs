@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pushes the hull up along each submerged vertex normal, harder the deeper the vertex sits in
-/// local space.
+/// Pushes the hull up against each submerged downward vertex normal, harder the deeper the vertex
+/// sits in local space.
 /// </summary>
 public class BoatFloat : MonoBehaviour {
 
@@ -29,11 +29,11 @@ public class BoatFloat : MonoBehaviour {
 			if(worldVert.y < originY){
 				// Skips vertices whose local normal is not clearly downward, so only the underside
 				// takes lift.
-				if (Vector3.Dot(transform.up, normals[i]) > -0.5) {
+				if (Vector3.Dot(transform.up, worldNormal) > -0.5) {
 					continue;
 				}
 				relativeForce = -vertices[i].y * force;
-				rb.AddForceAtPosition(worldNormal * relativeForce, worldVert);
+				rb.AddForceAtPosition(-worldNormal * relativeForce, worldVert);
 
 				Debug.DrawRay(worldVert, -worldNormal * relativeForce, Color.red);
 			}

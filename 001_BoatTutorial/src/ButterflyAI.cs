@@ -51,7 +51,7 @@ public class ButterflyAI : MonoBehaviour
 
 	private float moveDistanceXZ = 0.75f;
 	private float moveDistanceY = 0.25f;
-	private int butterflyRadius = 2;
+	private float butterflyRadius = 2;
     private int randMax = 15;
 
 	public virtual void Start()
@@ -267,7 +267,7 @@ public class ButterflyAI : MonoBehaviour
 				moveSpeed = speedFear;
                 // Widens fear range by 10 to 35 percent while fleeing so the butterfly does not
                 // flip in and out of fear at the edge.
-                fearRange = fearRangeNormal * UnityEngine.Random.Range(1.1f, 1.35f);
+                fearRange *= UnityEngine.Random.Range(1.1f, 1.35f);
 				randNum = UnityEngine.Random.Range(1, randMax);
                 // Scales a nearby point by the boat's travel sign plus a random -5 to 4 on x and
                 // z, flinging the flee point far and sometimes behind.
@@ -292,7 +292,7 @@ public class ButterflyAI : MonoBehaviour
                 flyToLocation = spawnLocation;
                 moveSpeed = speedNormal;
                 feared = false;
-                fearRange = fearRangeNormal;
+                fearRange = tag == ("Butterfly") ? fearRangeNormal : fearRangeLord;
             }
         }
         else if (feared)
@@ -300,7 +300,7 @@ public class ButterflyAI : MonoBehaviour
             flyToLocation = spawnLocation;
             moveSpeed = speedNormal;
             feared = false;
-            fearRange = fearRangeNormal;
+            fearRange = tag == ("Butterfly") ? fearRangeNormal : fearRangeLord;
         }
     }
 }

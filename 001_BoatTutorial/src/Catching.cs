@@ -127,7 +127,8 @@ public class Catching : MonoBehaviour
             //allows net sound to play while idle
             NetSounds.Instance.shouldNetSound = true;
 
-            if (faceMaterial.GetTexture("_MainTex") == smileTexture || faceMaterial.GetTexture("_MainTex") == crashTexture ||
+            // While the sister is active the crash face is her blink, not an action face.
+            if (faceMaterial.GetTexture("_MainTex") == smileTexture || (faceMaterial.GetTexture("_MainTex") == crashTexture && sister.activeSelf == false) ||
                 faceMaterial.GetTexture("_MainTex") == yawnTexture || faceMaterial.GetTexture("_MainTex") == readingTexture)
             {
                 if (sister.activeSelf == true)
@@ -146,7 +147,7 @@ public class Catching : MonoBehaviour
                 canLookAround = true;
             }
 
-            if (sister.activeSelf == true && faceMaterial.GetTexture("_MainTex") != determinedTexture)
+            if (sister.activeSelf == true && faceMaterial.GetTexture("_MainTex") != determinedTexture && faceMaterial.GetTexture("_MainTex") != crashTexture)
             {
                 faceMaterial.SetTexture("_MainTex", determinedTexture);
             }

@@ -15,6 +15,9 @@ public class FishColliders : MonoBehaviour {
     ps.time = 0f;
         ps.Clear();
         ps.Play();
+        // Emission is switched off before the system ever runs, so the leap is one burst of a
+        // second's worth of fish.
+        ps.Emit((int)ps.emissionRate);
         ps.enableEmission = false;
     }
 }

@@ -20,16 +20,16 @@ public class MouseHide : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.mousePosition != storedMousePosition && Cursor.visible == false)
+        if (Input.mousePosition != storedMousePosition)
         {
             Cursor.visible = true;
             hideMouseTimer = hideMouseTime;
+            storedMousePosition = Input.mousePosition;
         }
 
         if (hideMouseTimer <= 0 && Cursor.visible == true)
         {
-            // Recording the position when hiding lets the next movement show the cursor again;
-            // without it the cursor would reappear on the next frame.
+            // Records where the mouse rests, so only a later movement shows the cursor again.
             storedMousePosition = Input.mousePosition;
             Cursor.visible = false;
         }

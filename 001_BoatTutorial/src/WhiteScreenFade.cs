@@ -69,6 +69,8 @@ public class WhiteScreenFade : MonoBehaviour {
 
     public void FadeOutCall(string level)
     {
+        // Held Start calls this every frame: one fade runs at a time, and the fade-in stops.
+        StopAllCoroutines();
         StartCoroutine(FadeOut(level));
     }
 

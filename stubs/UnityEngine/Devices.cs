@@ -204,9 +204,12 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public float time, emissionRate = 10;
         public bool enableEmission = true;
+        /// <summary>Only what Emit makes: the stand-in draws and runs no particles.</summary>
+        public int particleCount { get; private set; }
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Clear() { }
+        public void Clear() => particleCount = 0;
+        public void Emit(int count) => particleCount += count;
     }
 
     public enum DepthTextureMode { None, Depth }
