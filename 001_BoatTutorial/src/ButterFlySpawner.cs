@@ -30,7 +30,7 @@ public class ButterFlySpawner : MonoBehaviour {
         // horizontally rather than up to 13.5.
         randNum = UnityEngine.Random.Range(0, 10);
 
-        InvokeRepeating("SpawnerUpdate", 0f, 0.033333335f);
+        InvokeRepeating("SpawnerUpdate", 0f, 1f / 30f);
 	}
 
     private void SpawnerUpdate()
@@ -156,7 +156,7 @@ public class ButterFlySpawner : MonoBehaviour {
                     {
                         if (!butterflyArray[i].GetComponent<ButterflyAI>().IsInvoking("DoAction"))
                         {
-                            butterflyArray[i].GetComponent<ButterflyAI>().InvokeRepeating("DoAction", 0f, 0.033333335f);
+                            butterflyArray[i].GetComponent<ButterflyAI>().InvokeRepeating("DoAction", 0f, 1f / 30f);
                         }
 
                         butterflyArray[i].SetActive(true);

@@ -100,7 +100,7 @@ public class ButterflyAI : MonoBehaviour
 		}
 		butterflyChildAnimator.speed = UnityEngine.Random.Range(0.5f, 1.3f);
 
-		InvokeRepeating("DoAction", 0f, 0.033333335f);
+		InvokeRepeating("DoAction", 0f, 1f / 30f);
 	}
 
 	public virtual void DoAction()

@@ -24,7 +24,7 @@ public class ButterflySpawnerDisable : MonoBehaviour {
         {
             if (!GetComponent<ButterFlySpawner>().IsInvoking("SpawnerUpdate"))
             {
-                GetComponent<ButterFlySpawner>().InvokeRepeating("SpawnerUpdate", 0f, 0.033333335f);
+                GetComponent<ButterFlySpawner>().InvokeRepeating("SpawnerUpdate", 0f, 1f / 30f);
             }
         }
     }
