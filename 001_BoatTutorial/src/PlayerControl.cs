@@ -32,7 +32,7 @@ public class PlayerControl : MonoBehaviour {
         }
     }
 
-    void Move(Vector3 beachedPushDirection) {
-        transform.localPosition += beachedPushDirection * moveSpeed;
+    void Move(Vector3 direction) {
+        transform.localPosition += direction * moveSpeed;
         }
     }

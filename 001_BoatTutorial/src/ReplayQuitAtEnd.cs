@@ -15,7 +15,7 @@ public class ReplayQuitAtEnd : MonoBehaviour {
 	private float alpha;
 
 
-	private Image text;
+	private Image image;
 	private Color color;
 	
 
@@ -29,11 +29,11 @@ public class ReplayQuitAtEnd : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-        text = GetComponent<Image>();
-		color = text.color;
+        image = GetComponent<Image>();
+		color = image.color;
 		// alpha starts at 0, so the image stays invisible until FadeIn is called.
 		color.a = alpha;
-		text.color = color;
+		image.color = color;
     }
 	
 	// Update is called once per frame
@@ -61,7 +61,7 @@ public class ReplayQuitAtEnd : MonoBehaviour {
 			// Rises by 1 / fadeInTime per second; the default 2 seconds gives 0.5 per second.
 			alpha += 1/fadeInTime * Time.deltaTime;
 			color.a = alpha;
-			text.color = color;
+			image.color = color;
 			yield return null;
 		}
     }
